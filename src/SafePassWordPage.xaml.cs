@@ -83,7 +83,7 @@ namespace SecureData
             for (int x = 0; x < tmpData.Count; x++)
             {
                 SafeData item = tmpData[x];
-                item.password = Security.Encrypt(item.password, "CHANGE_ME_CIPHER_KEY");
+                item.password = Security.Encrypt(item.password, "ENCRYPTION_KEY_PLACEHOLDER");
                 item.isEncrypt = "Y";
                 tmpData[x] = item;
             }
