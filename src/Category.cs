@@ -126,8 +126,7 @@ namespace SecureData
             SafePassWordPage s = tab.Children[0] as SafePassWordPage;
             s.isReload = true;
             // The selected row is an anonymous object, so its ToString gives "{ name = X, total =
-            // N }"; this takes the text before the first comma and after the equals sign, giving
-            // "X".
+            // N }"; getNameValue takes "X" from it.
             s.filterListData(getNameValue(e.SelectedItem.ToString()));
             tab.CurrentPage = s;
             // Clearing the selection lets the same row be picked again, and the resulting event
@@ -140,12 +139,10 @@ namespace SecureData
             {
                 return "";
             }
-            char[] separatingChars = { ',' };
-            string[] words = strValue.Split(separatingChars);
-            char[] separatingChars2 = { '=' };
-            // Relies on the anonymous type's ToString layout; a type name containing a comma or
-            // equals sign would be cut short here.
-            return words[0].Split(separatingChars2)[1].Trim();
+            // Relies on the anonymous type's ToString layout: the name is all that stands between
+            // the first "= " and the last ", total = ", commas and equals signs included.
+            int start = strValue.IndexOf("= ") + 2;
+            return strValue.Substring(start, strValue.LastIndexOf(", total = ") - start);
         }
     }
 }
