@@ -55,7 +55,7 @@ namespace FormsHost
         public string Run(string line)
         {
             string refusal = null;
-            string shown = ui.RunUntilIdle(() => refusal = execute(line.TrimStart().TrimEnd('\r')), () => refusal ?? (Ended ? "" : render()));
+            string shown = ui.RunUntilIdle(() => refusal = execute(line.TrimStart().TrimEnd('\r')), () => refusal != null ? refusal + Environment.NewLine : Ended ? "" : render());
             if (refusal == null && !Ended)
                 Screen = shown;
             return shown;
