@@ -45,8 +45,8 @@ namespace FormsHost
             }, render);
         }
 
-        /// <summary>What the screen showed last.</summary>
-        public string Screen { get; private set; }
+        /// <summary>What the screen showed at start.</summary>
+        public string Screen { get; }
 
         /// <summary>True once quit has sent the app to sleep.</summary>
         public bool Ended { get; private set; }
@@ -55,16 +55,13 @@ namespace FormsHost
         public string Run(string line)
         {
             string refusal = null;
-            string shown = ui.RunUntilIdle(() => refusal = execute(line.TrimStart().TrimEnd('\r')), () => refusal != null ? refusal + Environment.NewLine : Ended ? "" : render());
-            if (refusal == null && !Ended)
-                Screen = shown;
-            return shown;
+            return ui.RunUntilIdle(() => refusal = execute(line.TrimStart().TrimEnd('\r')), () => refusal != null ? refusal + Environment.NewLine : Ended ? "" : render());
         }
 
         /// <summary>Runs code of the app on the UI thread, as the platform would; returns the screen once the app is idle.</summary>
         public string Run(Action action)
         {
-            return Screen = ui.RunUntilIdle(action, render);
+            return ui.RunUntilIdle(action, render);
         }
 
         public void Dispose()
@@ -261,9 +258,9 @@ namespace FormsHost
             switch (words[0])
             {
                 case "type":
-                    return with<InputView>(name, input => { input.Text = argument; });
+                    return with<InputView>(name, input => { input.Text = argument; return null; });
                 case "click":
-                    return with<Button>(name, button => ((IButtonController)button).SendClicked());
+                    return with<Button>(name, button => { ((IButtonController)button).SendClicked(); return null; });
                 case "pick":
                     return with<Picker>(name, picker =>
                     {
@@ -281,7 +278,7 @@ namespace FormsHost
                         return null;
                     });
                 case "tap":
-                    return withRow(name, argument, (list, row, cell) => list.NotifyRowTapped(row, cell));
+                    return withRow(name, argument, (list, row, cell) => { list.NotifyRowTapped(row, cell); return null; });
                 case "menu":
                     string[] rowAndItem = argument.Split(' ', 2);
                     string item = rowAndItem.Length > 1 ? rowAndItem[1] : "";
@@ -318,13 +315,13 @@ namespace FormsHost
                         return "nothing to go back to";
                     return null;
                 case "ok":
-                    return answer<AlertArguments>(alert => alert.SetResult(alert.Accept != null));
+                    return answer<AlertArguments>(alert => { alert.SetResult(alert.Accept != null); return null; });
                 case "cancel":
                     if (dialogs.Count > 0 && dialogs[0] is ActionSheetArguments)
-                        return answer<ActionSheetArguments>(sheet => sheet.SetResult(sheet.Cancel));
+                        return answer<ActionSheetArguments>(sheet => { sheet.SetResult(sheet.Cancel); return null; });
                     if (dialogs.Count > 0 && dialogs[0] is PromptArguments)
-                        return answer<PromptArguments>(prompt => prompt.SetResult(null));
-                    return answer<AlertArguments>(alert => alert.SetResult(false));
+                        return answer<PromptArguments>(prompt => { prompt.SetResult(null); return null; });
+                    return answer<AlertArguments>(alert => { alert.SetResult(false); return null; });
                 case "choose":
                     return answer<ActionSheetArguments>(sheet =>
                     {
@@ -334,7 +331,7 @@ namespace FormsHost
                         return null;
                     });
                 case "answer":
-                    return answer<PromptArguments>(prompt => prompt.SetResult(rest));
+                    return answer<PromptArguments>(prompt => { prompt.SetResult(rest); return null; });
                 case "quit":
                     quit();
                     return null;
@@ -347,11 +344,6 @@ namespace FormsHost
         {
             await app.SendSleepAsync();
             Ended = true;
-        }
-
-        string with<T>(string name, Action<T> act) where T : VisualElement
-        {
-            return with<T>(name, view => { act(view); return null; });
         }
 
         string with<T>(string name, Func<T, string> act) where T : VisualElement
@@ -373,16 +365,6 @@ namespace FormsHost
                     return $"{name} has no row {rowText}";
                 return act(list, row - 1, cells[row - 1]);
             });
-        }
-
-        string withRow(string name, string rowText, Action<ListView, int, Cell> act)
-        {
-            return withRow(name, rowText, (list, row, cell) => { act(list, row, cell); return (string)null; });
-        }
-
-        string answer<T>(Action<T> act)
-        {
-            return answer<T>(dialog => { act(dialog); return null; });
         }
 
         string answer<T>(Func<T, string> act)
