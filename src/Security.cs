@@ -1,5 +1,5 @@
 using System;
-using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -17,15 +17,10 @@ namespace SecureData
             {
                 aes.Key = deriveKey(key);
                 aes.GenerateIV();
-                using (MemoryStream output = new MemoryStream())
+                using (ICryptoTransform encryptor = aes.CreateEncryptor())
                 {
-                    output.Write(aes.IV, 0, aes.IV.Length);
-                    using (CryptoStream crypto = new CryptoStream(output, aes.CreateEncryptor(), CryptoStreamMode.Write))
-                    {
-                        byte[] plain = Encoding.UTF8.GetBytes(text);
-                        crypto.Write(plain, 0, plain.Length);
-                    }
-                    return Convert.ToBase64String(output.ToArray());
+                    byte[] plain = Encoding.UTF8.GetBytes(text);
+                    return Convert.ToBase64String(aes.IV.Concat(encryptor.TransformFinalBlock(plain, 0, plain.Length)).ToArray());
                 }
             }
         }
