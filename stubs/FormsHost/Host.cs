@@ -154,12 +154,9 @@ namespace FormsHost
         string render()
         {
             StringBuilder screen = new StringBuilder();
-            Page page = top();
-            if (page is TabbedPage tabs)
-            {
+            if (top() is TabbedPage tabs)
                 screen.AppendLine("tabs: " + string.Join(" | ", tabs.Children.Select(tab => tab == tabs.CurrentPage ? "[" + tab.Title + "]" : tab.Title)));
-                page = tabs.CurrentPage;
-            }
+            Page page = currentPage();
             screen.AppendLine($"== {page.GetType().Name} \"{page.Title}\" background {hex(page.BackgroundColor)}");
             foreach (VisualElement view in named(page))
                 screen.AppendLine(describe(view));
@@ -176,28 +173,22 @@ namespace FormsHost
             return "#" + string.Concat(new[] { color.R, color.G, color.B }.Select(part => ((int)Math.Round(part * 255)).ToString("X2")));
         }
 
-        static IEnumerable<VisualElement> named(Element element)
+        // The views below element in the order of the visual tree; a ListView's rows are its own.
+        static IEnumerable<Element> descendants(Element element)
         {
             foreach (Element child in ((IElementController)element).LogicalChildren)
             {
-                if (child is VisualElement view && view.StyleId != null)
-                    yield return view;
+                yield return child;
                 if (child is ListView)
                     continue;
-                foreach (VisualElement inner in named(child))
+                foreach (Element inner in descendants(child))
                     yield return inner;
             }
         }
 
-        static IEnumerable<Label> labels(Element element)
+        static IEnumerable<VisualElement> named(Element element)
         {
-            foreach (Element child in ((IElementController)element).LogicalChildren)
-            {
-                if (child is Label label)
-                    yield return label;
-                foreach (Label inner in labels(child))
-                    yield return inner;
-            }
+            return descendants(element).OfType<VisualElement>().Where(view => view.StyleId != null);
         }
 
         static string describe(VisualElement view)
@@ -224,7 +215,7 @@ namespace FormsHost
                     {
                         Cell cell = cells[row];
                         IEnumerable<string> texts = cell is TextCell textCell ? new[] { textCell.Text, textCell.Detail }
-                            : cell is ViewCell viewCell ? labels(viewCell.View).Select(label => label.Text) : new string[0];
+                            : cell is ViewCell viewCell ? descendants(viewCell.View).OfType<Label>().Select(label => label.Text) : new string[0];
                         rows.Append(Environment.NewLine + "  " + (row + 1) + ". " + string.Join(" | ", texts.Where(text => !string.IsNullOrEmpty(text))));
                     }
                     return rows.ToString();
