@@ -238,8 +238,8 @@ namespace SecureData
             // SelectedItem is not null here because validateData has already rejected a missing
             // selection.
             newData.type = this.pkType.SelectedItem.ToString();
-            // Every save stamps the current time, whether it is an add or an edit.
-            newData.lastUpdateDate = DateTime.Now;
+            // Every save keeps the date chosen in the date picker, whether it is an add or an edit.
+            newData.lastUpdateDate = this.dtpLastReset.Date;
             newData.note = this.txtNote.Text;
             // This flags the row's password as encrypted, matching the Encrypt call above.
             newData.isEncrypt = "Y";

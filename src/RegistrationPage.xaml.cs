@@ -169,7 +169,7 @@ namespace SecureData
                 await DisplayAlert(getErrorMessageTitle(), getConfirmPassCodeEmptyErrorMessage(), Common.getOKMessage());
                 return;
             }
-            if (txtPassCode.Text.Trim() != txtConfirmPassCode.Text.Trim())
+            if (txtPassCode.Text != txtConfirmPassCode.Text)
             {
                 await DisplayAlert(getErrorMessageTitle(), getPassCodeDiffError(), Common.getOKMessage());
                 return;
@@ -178,7 +178,7 @@ namespace SecureData
             user.userName = "AdminUser";
             user.isEncrypt = "Y";
             user.passCode = Security.Encrypt(txtPassCode.Text, "ENCRYPTION_KEY_PLACEHOLDER");
-            await _connection.InsertAsync(user);
+            await _connection.InsertOrReplaceAsync(user);
             StateData.user = user;
             StateData.user.passCode = "******";
             Navigation.PushAsync(new MainPage());

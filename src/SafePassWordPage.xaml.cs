@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -45,7 +46,7 @@ namespace SecureData
 
             data = new ObservableCollection<SafeData>(tmpData);
             lsvSafeItem.ItemsSource = data;
-            encriptionCheck(tmpData);
+            await encriptionCheck(tmpData);
         }
 
         private void loadTheme(string themeName)
@@ -70,7 +71,7 @@ namespace SecureData
             btnAdd.BackgroundColor = (Color)Application.Current.Resources[background];
         }
 
-        private void encriptionCheck(List<SafeData> tmpData)
+        private async Task encriptionCheck(List<SafeData> tmpData)
         {
             if (tmpData == null || tmpData.Count <= 0)
             {
@@ -87,7 +88,7 @@ namespace SecureData
                 item.isEncrypt = "Y";
                 tmpData[x] = item;
             }
-            _connection.UpdateAllAsync(tmpData);
+            await _connection.UpdateAllAsync(tmpData);
         }
 
         private void OnThemeChange(SettingPage sender, string messageData)

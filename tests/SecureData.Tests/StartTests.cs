@@ -25,6 +25,10 @@ namespace SecureData.Tests
             User user = Assert.Single(Users());
             Assert.Equal("AdminUser", user.userName);
             assertStoredEncrypted(user);
+
+            // Back on the registration page, registering again replaces the passcode.
+            Assert.Contains("== SafePassWordPage", Run("back", "type txtPassCode 654321", "type txtConfirmPassCode 654321", "click btnRegister"));
+            Assert.Equal("654321", Security.Decrypt(Assert.Single(Users()).passCode, Key));
         }
 
         static void assertStoredEncrypted(User user)
