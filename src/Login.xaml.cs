@@ -176,8 +176,7 @@ namespace SecureData
 
             if (txtLoginPassCode.Text == Security.Decrypt(StateData.user.passCode, "ENCRYPTION_KEY_PLACEHOLDER"))
             {
-                MainPage _MainPage = new MainPage();
-                await Navigation.PushAsync(_MainPage);
+                await Navigation.PushAsync(new MainPage());
             }
             else
             {

@@ -86,7 +86,6 @@ namespace SecureData
                 SafeData item = tmpData[x];
                 item.password = Security.Encrypt(item.password, "ENCRYPTION_KEY_PLACEHOLDER");
                 item.isEncrypt = "Y";
-                tmpData[x] = item;
             }
             await _connection.UpdateAllAsync(tmpData);
         }
