@@ -34,9 +34,9 @@ namespace SecureData
             // CreateTableAsync makes the table if absent, so an empty or new database yields an
             // empty list rather than an error.
             await _connection.CreateTableAsync<SafeData>();
-            List<SafeData> listCloudData = await _connection.Table<SafeData>().ToListAsync();
+            List<SafeData> listData = await _connection.Table<SafeData>().ToListAsync();
             base.OnAppearing();
-            foreach (SafeData data in listCloudData)
+            foreach (SafeData data in listData)
             {
 
                 // Contains keeps each type once across repeated OnAppearing calls, since the
@@ -48,7 +48,7 @@ namespace SecureData
             }
             // Rows with the same type collapse into one entry, for example three records of one
             // type give a single row with total 3.
-            var q = listCloudData.GroupBy(data => data.type)
+            var q = listData.GroupBy(data => data.type)
                        .Select(grp => new
                        {
                            name = grp.Key,
@@ -123,12 +123,12 @@ namespace SecureData
 
             // Assumes this page sits inside a TabbedPage whose first child is a SafePassWordPage.
             TabbedPage tab = Parent as TabbedPage;
-            SafePassWordPage s = tab.Children[0] as SafePassWordPage;
-            s.isReload = true;
+            SafePassWordPage safePassWordPage = tab.Children[0] as SafePassWordPage;
+            safePassWordPage.isReload = true;
             // The selected row is an anonymous object, so its ToString gives "{ name = X, total =
             // N }"; getNameValue takes "X" from it.
-            s.filterListData(getNameValue(e.SelectedItem.ToString()));
-            tab.CurrentPage = s;
+            safePassWordPage.filterListData(getNameValue(e.SelectedItem.ToString()));
+            tab.CurrentPage = safePassWordPage;
             // Clearing the selection lets the same row be picked again, and the resulting event
             // returns at the null check above.
             lsvCategory.SelectedItem = null;

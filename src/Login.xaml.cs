@@ -26,15 +26,15 @@ namespace SecureData
 
             _connection = new SQLiteAsyncConnection(filepath);
             await _connection.CreateTableAsync<User>();
-            List<User> filterUser = await _connection.Table<User>().ToListAsync();
+            List<User> users = await _connection.Table<User>().ToListAsync();
 
-            if (filterUser == null || filterUser.Count <= 0)
+            if (users == null || users.Count <= 0)
             {
                 _ = Navigation.PushAsync(new RegistrationPage());
                 return;
             }
 
-            StateData.user = filterUser[0];
+            StateData.user = users[0];
 
             base.OnAppearing();
         }

@@ -130,17 +130,17 @@ namespace SecureData
 
         private async void btnAdd_Clicked(object sender, EventArgs e)
         {
-            AddSafePassword rt = new AddSafePassword();
-            rt.parentData = this.data;
-            await Navigation.PushModalAsync(rt);
+            AddSafePassword page = new AddSafePassword();
+            page.parentData = this.data;
+            await Navigation.PushModalAsync(page);
         }
 
         private async void lsvSafeItem_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            AddSafePassword rt = new AddSafePassword();
-            rt.currentData = (SafeData)e.SelectedItem;
-            rt.formMode = AddSafePassword.Mode.Edit;
-            await Navigation.PushModalAsync(rt);
+            AddSafePassword page = new AddSafePassword();
+            page.currentData = (SafeData)e.SelectedItem;
+            page.formMode = AddSafePassword.Mode.Edit;
+            await Navigation.PushModalAsync(page);
         }
 
         private async void MenuItem_Clicked(object sender, EventArgs e)
